@@ -131,7 +131,7 @@ public class CameraTest : MonoBehaviour {
 	void LateUpdate () {
 
 		//if player is not in game, don't run camera pan
-		if (PlayerManager.State != GameState.Ingame)
+		if (PlayerManager.State != GameState.Play)
 			return;
 		
 		deltaTime = Time.deltaTime;

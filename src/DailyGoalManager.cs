@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -88,6 +87,10 @@ public class DailyGoalManager : MonoBehaviour
 					dailyGoal.Update();
 					dailyGoal.Completed = true;
 				}
+			}
+			foreach (IDailyGoal dailyGoal in this.Goals)
+			{
+				dailyGoal.Update();
 			}
 		}
 	}

@@ -96,8 +96,7 @@ public class DailyGoal_KillsInMinute : IDailyGoal {
 				{
 					this.firstKillTime = LevelStats.GameTime;
 				}
-				// Progress holds the round's total kill count, not the kills inside the window.
-				this.progress = (float)LevelStats.EnemiesKilled;
+				this.progress = (float)(LevelStats.EnemiesKilled - this.lastKills);
 				this.timeSinceLastKill = LevelStats.GameTime;
 			}
 			// After 60 seconds from the window's first kill, progress clears and the count is

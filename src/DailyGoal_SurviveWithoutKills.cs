@@ -18,6 +18,8 @@ public class DailyGoal_SurviveWithoutKills : IDailyGoal {
 
 	private int lastKills;
 
+	private float lastKillTime;
+
 	private int reward = 100;
 
 	public DailyGoal_SurviveWithoutKills(int playerLevel)
@@ -76,7 +78,7 @@ public class DailyGoal_SurviveWithoutKills : IDailyGoal {
 	}
 
 	/// <summary>
-	/// Progress is total game time, not the time since the last kill.
+	/// Progress is the game time since the last kill.
 	/// </summary>
 	public void Update()
 	{
@@ -87,12 +89,13 @@ public class DailyGoal_SurviveWithoutKills : IDailyGoal {
 		}
 		else if (LevelStats.EnemiesKilled == this.lastKills)
 		{
-			this.progress = LevelStats.GameTime;
+			this.progress = LevelStats.GameTime - this.lastKillTime;
 		}
 		else
 		{
 			this.progress = 0f;
 			this.lastKills = LevelStats.EnemiesKilled;
+			this.lastKillTime = LevelStats.GameTime;
 		}
 	}
 

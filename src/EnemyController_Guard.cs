@@ -107,14 +107,14 @@ public class EnemyController_Guard: EnemyController
 	}
 
 	/// <summary>
-	/// States only advance while the player is in the Normal state; otherwise the guard freezes in
+	/// States only advance while the round is in the Play state; otherwise the guard freezes in
 	/// its current state.
 	/// </summary>
 	public override void Update()
 	{
 		base.Update();
 		
-		if (PlayerManager.State != Game.EPlayerState.Normal)
+		if (PlayerManager.State != GameState.Play)
 			return;
 		
 		stateMethod();

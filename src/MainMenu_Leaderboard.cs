@@ -73,6 +73,8 @@ public class MainMenu_Leaderboard : MonoBehaviour {
 			foreach(IScore score in ScoreLeaderboard.scores) {
 				Debug.Log(score);
 			}
+			MainMenu_Leaderboard_Controller.Instance.Leaderboard = ScoreLeaderboard;
+			MainMenu_Leaderboard_Controller.Instance.PopulateLeaderboard();
 		});
 
 		// Level scores
@@ -143,6 +145,8 @@ public class MainMenu_Leaderboard : MonoBehaviour {
 			foreach(IScore score in leaderboard.scores) {
 				Debug.Log(score);
 			}
+			MainMenu_Leaderboard_Controller.Instance.Leaderboard = leaderboard;
+			MainMenu_Leaderboard_Controller.Instance.PopulateLeaderboard();
 		});
 	}
 }

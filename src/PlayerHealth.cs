@@ -127,9 +127,9 @@ public class PlayerHealth : MonoBehaviour {
 		{
 			isHit = true;
 			
-			OnHit();
-			
 			LastHitAmount = amount;
+			
+			OnHit();
 			
 			if (IsInvoking("ResetIsHit"))
 				CancelInvoke("ResetIsHit");

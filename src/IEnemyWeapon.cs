@@ -1,0 +1,5 @@
+public interface IEnemyWeapon {
+	EnemyController ControllerScript { get; }
+	void ResetSpread();
+	void FireWeapon();
+}

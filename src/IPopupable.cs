@@ -1,0 +1,4 @@
+public interface IPopupable {
+	event EventHandler onShowPopup;
+	event EventHandler onHidePopup;
+}

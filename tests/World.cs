@@ -1,0 +1,61 @@
+// Test helper: runs the game as the host in example/ does, on a fresh prefs file per test.
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class World {
+	public const float Frame = 1f / 30f;
+
+	/// <summary>A first run: no saved prefs, a fresh round, signed in.</summary>
+	public static void Start(int scene) {
+		EngineHost.Quit();
+		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+		foreach (FieldInfo field in typeof(LevelStats).GetFields()) field.SetValue(null, Activator.CreateInstance(field.FieldType));
+		LocalSocialPlatform.SignInWorks = true;
+		LocalSocialPlatform.Reset();
+		DeleteStatsYOLO.WillClearStats = false;
+		Restart(scene);
+	}
+
+	/// <summary>The next run: quits the running one and starts again with the saved prefs.</summary>
+	public static void Restart(int scene) {
+		EngineHost.Quit();
+		PlayerPrefs.FilePath = PlayerPrefs.FilePath;
+		Scenes.Register();
+		EngineHost.Start(scene);
+		Run(Frame);
+	}
+
+	public static void Run(float seconds) {
+		for (int i = 0; i < Math.Round(seconds / Frame); i++) EngineHost.Frame(Frame);
+	}
+
+	public static void Tap(string name) {
+		GameObject target = Scenes.Find(name);
+		Assert.NotNull(target);
+		UICamera.Tap(target);
+		Run(Frame);
+	}
+
+	public static void Key(KeyCode key) {
+		EngineHost.PressKey(key);
+		Run(2 * Frame);
+	}
+
+	public static GameObject Find(string name) { return Scenes.Find(name); }
+
+	public static T Find<T>(string name) where T : Component { return Scenes.Find<T>(name); }
+
+	/// <summary>What the program logs while the action runs.</summary>
+	public static string Log(Action action) {
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { action(); } finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+}
