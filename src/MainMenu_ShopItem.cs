@@ -50,10 +50,10 @@ public class MainMenu_ShopItem : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The equip button works only in Equip, and the equipped mark shows only in Equiped.
+	/// The equip button shows only in Equip, and the equipped mark only in Equiped.
 	/// </summary>
 	public void SetButtons () {
-		EquipButton.SetEnabled(State == ItemState.Equip);
+		EquipButton.gameObject.SetActive(State == ItemState.Equip);
 		EquipedMark.enabled = State == ItemState.Equiped;
 	}
 	
