@@ -261,11 +261,14 @@ namespace UnityEngine {
 			Time.time += deltaTime;
 			Input.NextFrame();
 			foreach (Action action in nextFrame.ToArray()) { nextFrame.Remove(action); action(); }
-			foreach (MonoBehaviour mb in behaviours.ToArray()) {
-				if (Running(mb) && !mb.started) {
-					mb.started = true;
-					IEnumerator routine = Call(mb, "Start", null) as IEnumerator;
-					if (routine != null) mb.StartCoroutine(routine);
+			for (bool more = true; more; ) {
+				more = false;
+				foreach (MonoBehaviour mb in behaviours.ToArray()) {
+					if (Running(mb) && !mb.started) {
+						more = mb.started = true;
+						IEnumerator routine = Call(mb, "Start", null) as IEnumerator;
+						if (routine != null) mb.StartCoroutine(routine);
+					}
 				}
 			}
 			Physics.CheckTriggers();

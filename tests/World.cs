@@ -21,10 +21,11 @@ public static class World {
 		Restart(scene);
 	}
 
-	/// <summary>The next run: quits the running one and starts again with the saved prefs.</summary>
-	public static void Restart(int scene) {
+	/// <summary>The next run: quits the running one and starts again with the saved prefs, changed by edit.</summary>
+	public static void Restart(int scene, Action edit = null) {
 		EngineHost.Quit();
 		PlayerPrefs.FilePath = PlayerPrefs.FilePath;
+		if (edit != null) edit();
 		Scenes.Register();
 		EngineHost.Start(scene);
 		Run(Frame);
@@ -44,6 +45,18 @@ public static class World {
 	public static void Key(KeyCode key) {
 		EngineHost.PressKey(key);
 		Run(2 * Frame);
+	}
+
+	/// <summary>A guard of the level, active or not.</summary>
+	public static EnemyController_Guard Guard(string name) {
+		foreach (GameObject go in EngineHost.Objects)
+			if (go.name == name && go.GetComponent<EnemyController_Guard>() != null) return go.GetComponent<EnemyController_Guard>();
+		return null;
+	}
+
+	/// <summary>Keeps the level's guards out of play.</summary>
+	public static void Quiet() {
+		foreach (string name in new[] { "Guard1", "Guard2", "Guard3" }) Guard(name).CancelInvoke("SetStateToSpawn");
 	}
 
 	public static GameObject Find(string name) { return Scenes.Find(name); }
