@@ -262,12 +262,16 @@ public static class Scenes {
 
 		// GUI parents, the viewport camera and the tiled background
 		GameObject news = Obj("NewsPanel");
-		news.AddComponent<GUITexture>().pixelInset = new Rect(10, 300, 300, 120);
+		GUITexture newsBackground = news.AddComponent<GUITexture>();
+		newsBackground.texture = new Texture("NewsBackground");
+		newsBackground.pixelInset = new Rect(10, 300, 300, 120);
 		Text("NewsTitle", news, "Daily goals");
 		Text("NewsBody", news, "New goals every day");
 		news.AddComponent<MainMenu_GUITextParent>();
 		GameObject badges = Obj("BadgePanel");
-		badges.AddComponent<GUITexture>().pixelInset = new Rect(500, 300, 200, 100);
+		GUITexture badgeBackground = badges.AddComponent<GUITexture>();
+		badgeBackground.texture = new Texture("BadgeBackground");
+		badgeBackground.pixelInset = new Rect(500, 300, 200, 100);
 		Texture("Badge1", badges).pixelInset = new Rect(510, 310, 32, 32);
 		Texture("Badge2", badges).pixelInset = new Rect(550, 310, 32, 32);
 		badges.AddComponent<MainMenu_GUITextureParent>();

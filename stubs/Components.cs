@@ -144,7 +144,6 @@ namespace UnityEngine {
 		private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 		public Material(string name) { this.name = name; }
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
-		public Texture GetTexture(string propertyName) { return textures.TryGetValue(propertyName, out Texture t) ? t : null; }
 	}
 
 	public class Renderer : Component {

@@ -94,10 +94,9 @@ namespace UnityEngine {
 			}
 		}
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) {
+		public static int GetInt(string key) {
 			int value;
-			return Data.Ints.TryGetValue(key, out value) ? value : defaultValue;
+			return Data.Ints.TryGetValue(key, out value) ? value : 0;
 		}
 		public static void SetInt(string key, int value) {
 			Data.Strings.Remove(key);
