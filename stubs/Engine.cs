@@ -240,7 +240,6 @@ namespace UnityEngine {
 
 		/// <summary>Starts as the built game does: scene 0 first, then the scene asked for.</summary>
 		public static void Start(int scene) {
-			foreach (GameObject go in objects.ToArray()) Destroy(go);
 			coroutines.Clear();
 			invocations.Clear();
 			nextFrame.Clear();
