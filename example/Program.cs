@@ -46,11 +46,11 @@ public static class Program {
 				Wait(2 * FrameTime);
 				break;
 			case "axis":
-				if (words.Length < 3 || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out number)) {
+				if (words.Length < 3 || !float.TryParse(words[words.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out number)) {
 					Console.WriteLine("usage: axis NAME VALUE");
 					return;
 				}
-				EngineHost.SetAxis(argument, number);
+				EngineHost.SetAxis(string.Join(" ", words, 1, words.Length - 2), number);
 				break;
 			case "wait":
 				if (!float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out number)) {
