@@ -16,4 +16,12 @@ public class LevelStats {
 	public static float AmmoRefillProgress;
 	
 	public static bool AmmoDepleted;
+	
+	/// <summary>Starts a round's counters from zero.</summary>
+	public static void Reset () {
+		EnemiesKilled = EnemiesKilledWithHandbag = EnemiesKilledWithHeadshots = 0;
+		BarrelsDestroyed = BullseyesDestroyed = Coins = RoundsShot = ArmorDepletedCounter = 0;
+		DistanceTravelled = GameTime = AmmoRefillProgress = 0f;
+		AmmoDepleted = false;
+	}
 }

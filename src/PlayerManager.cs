@@ -11,6 +11,7 @@ public class PlayerManager : MonoBehaviour {
 	
 	private void Awake () {
 		State = GameState.Play;
+		LevelStats.Reset();
 		LoadPlayerRank();
 	}
 	

@@ -139,4 +139,26 @@ public class DailyGoalTests {
 		goal.Update();
 		Assert.True(goal.Completed);
 	}
+
+	[Fact]
+	public void ARetriedRoundCountsFromZero() {
+		World.Start(0);
+		World.Restart(0, () => { PlayerPrefs.SetInt("DailyGoalID0", 5); PlayerPrefs.SetInt("DailyGoalID1", 1); PlayerPrefs.SetInt("DailyGoalID2", 2); });
+		World.Tap("PlayButton");
+		World.Tap("Level1Button");
+		World.Run(World.Frame);
+		World.Quiet();
+		LevelStats.DistanceTravelled = 200;
+		PlayerHealth health = World.Find<PlayerHealth>("Player");
+		health.AdjustCurrentHealth(-101);
+		health.AdjustCurrentHealth(-101);
+		Assert.Equal(GameState.GameOver, PlayerManager.State);
+		World.Run(6f);
+		World.Tap("RetryButton");
+		World.Run(World.Frame);
+		LevelStats.DistanceTravelled += 150;
+		World.Run(3 * World.Frame);
+		Assert.IsType<DailyGoal_DistanceTravelled>(Goals[0]);
+		Assert.False(Goals[0].Completed);
+	}
 }

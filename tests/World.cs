@@ -1,7 +1,6 @@
 // Test helper: runs the game as the host in example/ does, on a fresh prefs file per test.
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,7 +13,7 @@ public static class World {
 	public static void Start(int scene) {
 		EngineHost.Quit();
 		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
-		foreach (FieldInfo field in typeof(LevelStats).GetFields()) field.SetValue(null, Activator.CreateInstance(field.FieldType));
+		LevelStats.Reset();
 		LocalSocialPlatform.SignInWorks = true;
 		LocalSocialPlatform.Reset();
 		DeleteStatsYOLO.WillClearStats = false;
