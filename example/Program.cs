@@ -71,7 +71,7 @@ public static class Program {
 		}
 	}
 
-	private static void Wait(float seconds) {
+	public static void Wait(float seconds) {
 		for (int i = 0; i < Math.Round(seconds / FrameTime) && !EngineHost.HasQuit; i++) EngineHost.Frame(FrameTime);
 	}
 

@@ -7,13 +7,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public static class World {
-	public const float Frame = 1f / 30f;
+	public const float Frame = Program.FrameTime;
 
 	/// <summary>A first run: no saved prefs, a fresh round, signed in.</summary>
 	public static void Start(int scene) {
 		EngineHost.Quit();
 		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
-		LevelStats.Reset();
 		LocalSocialPlatform.SignInWorks = true;
 		LocalSocialPlatform.Reset();
 		DeleteStatsYOLO.WillClearStats = false;
@@ -31,7 +30,7 @@ public static class World {
 	}
 
 	public static void Run(float seconds) {
-		for (int i = 0; i < Math.Round(seconds / Frame); i++) EngineHost.Frame(Frame);
+		Program.Wait(seconds);
 	}
 
 	public static void Tap(string name) {
