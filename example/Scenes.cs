@@ -260,20 +260,24 @@ public static class Scenes {
 
 		managerObject.AddComponent<MainMenu_DisableOnPopup>().popupObjects = new[] { settings, addMoney, upgrade };
 
-		// GUI parents, the viewport camera and the tiled background
+		// GUI parents, each with text and texture children, the viewport camera and the tiled background
 		GameObject news = Obj("NewsPanel");
 		GUITexture newsBackground = news.AddComponent<GUITexture>();
 		newsBackground.texture = new Texture("NewsBackground");
 		newsBackground.pixelInset = new Rect(10, 300, 300, 120);
+		Texture("NewsIcon", news).pixelInset = new Rect(20, 380, 32, 32);
 		Text("NewsTitle", news, "Daily goals");
 		Text("NewsBody", news, "New goals every day");
 		news.AddComponent<MainMenu_GUITextParent>();
+		news.AddComponent<MainMenu_GUITextureParent>();
 		GameObject badges = Obj("BadgePanel");
 		GUITexture badgeBackground = badges.AddComponent<GUITexture>();
 		badgeBackground.texture = new Texture("BadgeBackground");
 		badgeBackground.pixelInset = new Rect(500, 300, 200, 100);
+		Text("BadgeCaption", badges, "Badges");
 		Texture("Badge1", badges).pixelInset = new Rect(510, 310, 32, 32);
 		Texture("Badge2", badges).pixelInset = new Rect(550, 310, 32, 32);
+		badges.AddComponent<MainMenu_GUITextParent>();
 		badges.AddComponent<MainMenu_GUITextureParent>();
 
 		GameObject viewportCamera = Obj("ViewportCamera");

@@ -27,11 +27,12 @@ public class Audio_MusicSource : MonoBehaviour
     {
         yield return null;
         _audio.Play();
+        float fadeStart = Time.time;
         while (_audio.volume < _volumeOnAwake)
         {
-            // Lerp clamps t, so full volume is reached once Time.time is 3 or more, ending the
+            // Lerp clamps t, so full volume is reached 3 seconds after the fade starts, ending the
             // loop.
-            _audio.volume = Mathf.Lerp(0, _volumeOnAwake, Time.time/3);
+            _audio.volume = Mathf.Lerp(0, _volumeOnAwake, (Time.time - fadeStart)/3);
             yield return null;
         }
     }

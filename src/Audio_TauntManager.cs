@@ -98,14 +98,17 @@ public class Audio_TauntManager : MonoBehaviour
 		int lastHealth = PlayerHealth.Instance.curHealth;
 		while (PlayerManager.State != GameState.GameOver)
 		{
-			// The check runs every 10 seconds, and the loop ends only once the state reaches
-			// GameOver.
+			// The check runs every 10 seconds against the values of the check before, and the loop
+			// ends only once the state reaches GameOver.
 			yield return new WaitForSeconds(10f);
 			if (PlayerManager.State == GameState.Play && !base.audio.isPlaying && lastKills == LevelStats.EnemiesKilled && lastArmor == PlayerHealth.Instance.Armor.CurArmor && lastHealth == PlayerHealth.Instance.curHealth && UnityEngine.Random.Range(0, 101) <= this.BoringTauntChance)
 			{
 				base.audio.clip = this.BoringClips[UnityEngine.Random.Range(0, this.BoringClips.Length)];
 				base.audio.Play();
 			}
+			lastKills = LevelStats.EnemiesKilled;
+			lastArmor = PlayerHealth.Instance.Armor.CurArmor;
+			lastHealth = PlayerHealth.Instance.curHealth;
 		}
 		yield break;
 	}

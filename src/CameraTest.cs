@@ -184,12 +184,12 @@ public class CameraTest : MonoBehaviour {
 			_targetHeight = Mathf.Lerp(maxHeight, _targetHeight, Mathf.Clamp(t, 0.0f, 1.0f));
 			cPos = soldier.position + new Vector3(0, _targetHeight, 0);
 		}
-		// Cast again from the raised pivot and stop 0.1 in front of any hit. The extra 0.2 of
-		// range also catches walls just past the target distance.
+		// Cast again from the raised pivot and stop 0.1 in front of any hit, but not behind the
+		// pivot. The extra 0.2 of range also catches walls just past the target distance.
 		if (Physics.Raycast(cPos, _camDir, out _hit, _targetDistance + .2f, hitLayer))
 		{
 			
-			_targetDistance = _hit.distance - 0.1f;
+			_targetDistance = Mathf.Max(0f, _hit.distance - 0.1f);
 		}
 		Vector3 lookAtPos = cPos;
 		

@@ -69,6 +69,15 @@ public class DailyGoalManager : MonoBehaviour
 		}
 	}
 
+	// The app may be killed in the background without being destroyed.
+	private void OnApplicationPause(bool paused)
+	{
+		if (paused && !DeleteStatsYOLO.WillClearStats)
+		{
+			this.SaveGoalStatus();
+		}
+	}
+
 	private void Update()
 	{
 		if (PlayerManager.State == GameState.Play)

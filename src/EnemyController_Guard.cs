@@ -65,8 +65,8 @@ public class EnemyController_Guard: EnemyController
 		
 		activeSpawner = null;
 		GameObj.SetActive(false);
-		// Stores the guard's own layer number as the mask used by the shooting cone linecast.
-		shootingConeMask = GameObj.layer;
+		// The shooting cone linecast is blocked only by objects on the guard's own layer.
+		shootingConeMask = 1 << GameObj.layer;
 		
 		// Every TargetObjectiveHealth in the scene at start becomes a target; objectives created
 		// later are never added.
@@ -184,7 +184,7 @@ public class EnemyController_Guard: EnemyController
 		{
 			LastKnownPlayerPosition = playerManager.transform.position;
 			hearingScript.NotifyEnemies(LastKnownPlayerPosition);
-			if (Vector3.Distance(moveScript.Target, _myTransform.position) <= AttackDistance)
+			if (Vector3.Distance(LastKnownPlayerPosition, _myTransform.position) <= AttackDistance)
 				ExitState_Wander(EnterState_AttackPlayer);
 			else
 				ExitState_Wander(EnterState_FollowPlayer);
@@ -369,7 +369,8 @@ public class EnemyController_Guard: EnemyController
 	}
 	
 	/// <summary>
-	/// Seeing the player or being hit pulls the guard off the objective to follow the player.
+	/// Seeing the player or being hit pulls the guard off the objective to follow the player; a
+	/// critical hit staggers it instead.
 	/// </summary>
 	private void State_AttackTarget()
 	{
@@ -377,7 +378,7 @@ public class EnemyController_Guard: EnemyController
 			ExitState_AttackTarget(EnterState_Hit);
 		}
 		
-		if (visionScript.TargetVisible || HealthScript.IsHit){
+		else if (visionScript.TargetVisible || HealthScript.IsHit){
 			LastKnownPlayerPosition = playerManager.transform.position;
 			ExitState_AttackTarget(EnterState_FollowPlayer);
 		}
@@ -458,8 +459,12 @@ public class EnemyController_Guard: EnemyController
 		// its way out; ExitState_Spawn turns it back on at medium quality.
 		Agent.obstacleAvoidanceType = ObstacleAvoidanceType.NoObstacleAvoidance;
 		activeSpawner = EnemySpawnManager.Instance.RequestRespawn();
-		if (activeSpawner == null)
+		if (activeSpawner == null) {
+			// Asks again after RespawnDelay.
 			Debug.Log(_myTransform.name + " no spawner found! t: " + Time.time);
+			Spawn();
+			return;
+		}
 		_myTransform.position = activeSpawner.transform.position;
 		GameObj.SetActive(true);
 		HealthScript.IsHit = false;
@@ -524,15 +529,15 @@ public class EnemyController_Guard: EnemyController
 		
 		if (!Physics.Raycast(forwardRay, out hit1, 4f))
 		{
-			moveScript.Target = _myTransform.right * 4f;
+			moveScript.Target = _myTransform.position + _myTransform.right * 4f;
 		}
 		else if (!Physics.Raycast(behindRay, out hit2, 4f))
 		{
-			moveScript.Target = -_myTransform.right * 4f;
+			moveScript.Target = _myTransform.position - _myTransform.right * 4f;
 		}
 		else
 		{
-			moveScript.Target = _myTransform.forward * 2f;
+			moveScript.Target = _myTransform.position + _myTransform.forward * 2f;
 		}
 	}
 	

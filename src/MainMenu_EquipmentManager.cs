@@ -56,9 +56,13 @@ public class MainMenu_EquipmentManager : MonoBehaviour {
 	private void OnDestroy() {
 		upgradePopup.onHidePopup -= SetWeaponSlotIcons;
 		
-		// Slot unlock flags are written only when this object is destroyed, so any unlock that
-		// happens during the session is kept only if it gets this far.
+		// Slot unlock flags are written when this object is destroyed, and when the app goes to the
+		// background, where it may be killed without getting this far.
 		SaveWeaponSlotStatus();
+	}
+	
+	private void OnApplicationPause(bool paused) {
+		if (paused) SaveWeaponSlotStatus();
 	}
 	
 	public void InitItems () {

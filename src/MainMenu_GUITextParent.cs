@@ -29,6 +29,7 @@ public class MainMenu_GUITextParent : MonoBehaviour {
 
 		if (posDiffX != 0 || posDiffY != 0) {
 			foreach (GUIText text in texts) {
+				if (text == null) continue;
 				text.pixelOffset = new Vector2(text.pixelOffset.x - posDiffX, text.pixelOffset.y - posDiffY);
 			}
 		}

@@ -28,6 +28,7 @@ public class MainMenu_GUITextureParent : MonoBehaviour {
 		
 		if (posDiffX != 0 || posDiffY != 0) {
 			foreach (GUITexture texture in textures) {
+				if (texture == null) continue;
 				texture.pixelInset = new Rect(texture.pixelInset.x - posDiffX, texture.pixelInset.y - posDiffY, texture.pixelInset.width, texture.pixelInset.height);
 			}
 		}

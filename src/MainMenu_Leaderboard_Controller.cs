@@ -64,6 +64,8 @@ public class MainMenu_Leaderboard_Controller : MonoBehaviour {
 		
 		if(Leaderboard.scores.Length > 0) {
 			Debug.Log("Got " + Leaderboard.scores.Length + " scores in PopulateLeaderboard()");
+			ErrorText.enabled = false;
+			ErrorBackground.enabled = false;
 			string data = "Leaderboard:\n";
 			foreach (IScore score in Leaderboard.scores) {
 				data += "\t" + score.userID + " [" + score.rank + "] " + score.formattedValue + " " + score.date + "\n";
@@ -84,11 +86,14 @@ public class MainMenu_Leaderboard_Controller : MonoBehaviour {
 				if (Leaderboard.localUserScore.rank >= Leaderboard.scores.Length) localUserRelativePos = -4;
 				else if (Leaderboard.localUserScore.rank == Leaderboard.scores.Length - 1) localUserRelativePos = -3;
 			}
+			// The rows stay within the loaded scores.
+			localUserRelativePos = Mathf.Clamp(localUserRelativePos, 1 - Leaderboard.localUserScore.rank, Leaderboard.scores.Length - LocalScores.Length + 1 - Leaderboard.localUserScore.rank);
 			
 			Debug.Log("LocalScores.Length: " + LocalScores.Length + "; localUserRelativePos: " + (Leaderboard.localUserScore.rank + localUserRelativePos));
 			for (int i = 0; i < LocalScores.Length; i++) {
 				// Ranks start at 1 and the array starts at 0, hence the -1.
 				LocalScores[i] = Leaderboard.scores[Leaderboard.localUserScore.rank + localUserRelativePos - 1];
+				PlayerIcons[i].enabled = PlayerNames[i].enabled = PlayerScores[i].enabled = true;
 				PlayerScores[i].text = LocalScores[i].value.ToString();
 				if (Leaderboard.localUserScore == LocalScores[i]) {
 					PlayerScores[i].material.color = PlayerNameColor;
@@ -103,7 +108,7 @@ public class MainMenu_Leaderboard_Controller : MonoBehaviour {
 			Social.LoadUsers(UserIDs, users => {
 				if (users.Length > 0) {
 					// The users are assumed to come back in the same order as UserIDs.
-					for (int i = 0; i < UserIDs.Length; i++) {
+					for (int i = 0; i < UserIDs.Length && i < users.Length; i++) {
 						if (users[i].image != null) {
 							PlayerIcons[i].texture = users[i].image;
 						}

@@ -94,7 +94,7 @@ public class PlayerArmor : MonoBehaviour
 		glowFX.glowIntensity = 3f;
 		glowFX.glowTint = Color.white;
 		
-		while (glowFX.glowIntensity > 0f)
+		while (glowFX.glowIntensity > 0.01f)
 		{
 			glowFX.glowIntensity = Mathf.Lerp(glowFX.glowIntensity, 0f, Time.deltaTime * emptyFXSpeed);
 			glowFX.glowTint = Color.Lerp(glowFX.glowTint, Color.black, Time.deltaTime * emptyFXSpeed);

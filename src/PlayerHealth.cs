@@ -200,7 +200,8 @@ public class PlayerHealth : MonoBehaviour {
 		
 		//do watch a movie camera
 	    deathCamera.EnableCamera(Camera.main.transform);
-		deathCamera.target = Ragdoll.transform;
+		if (Ragdoll != null)
+			deathCamera.target = Ragdoll.transform;
 	}
 	
 	private void ResetLevel()

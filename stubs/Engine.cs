@@ -300,6 +300,11 @@ namespace UnityEngine {
 
 		public static void PressKey(KeyCode key) { Input.pending.Add(key); }
 
+		/// <summary>Sends OnApplicationPause, as the engine does when the app goes to the background and back.</summary>
+		public static void Pause(bool paused) {
+			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Running(mb)) Call(mb, "OnApplicationPause", paused);
+		}
+
 		public static void SetAxis(string axisName, float value) { Input.axes[axisName] = value; }
 
 		public static void SetScreenSize(int width, int height) {

@@ -121,6 +121,7 @@ namespace UnityEngine {
 		public static float Lerp(float from, float to, float t) { return from + (to - from) * Clamp(t, 0f, 1f); }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
+		public static float Max(float a, float b) { return a > b ? a : b; }
 
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime) {
 			// Critically damped spring towards target over roughly smoothTime seconds.

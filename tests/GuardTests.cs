@@ -55,6 +55,7 @@ public class GuardTests {
 		World.Run(4f);
 		Assert.Equal(EnemyState.Follow, guard2.State);
 		Assert.Same(Player, guard2.CurrentTarget);
+		Assert.True(World.Guard("Guard1").gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -110,6 +111,25 @@ public class GuardTests {
 	}
 
 	[Fact]
+	public void OnlyAGuardInTheLineOfFireMovesTheShooterAside() {
+		EnemyController_Guard guard = Spawned("Guard1");
+		guard.GetComponent<EnemyWeapon_Gun>().Damage = 0;
+		EnemySteering_MoveToPos move = guard.GetComponent<EnemySteering_MoveToPos>();
+		Vector3 target = move.Target;
+		Player.position = guard.transform.position + guard.transform.forward * 3;
+		World.Run(0.5f);
+		Assert.Equal(EnemyState.Attack, guard.State);
+		Assert.Equal(target, move.Target);
+
+		GameObject other = new GameObject("OtherGuard");
+		other.layer = Scenes.EnemyLayer;
+		other.AddComponent<Collider>();
+		other.transform.position = (guard.transform.position + Player.position) * 0.5f;
+		World.Run(0.5f);
+		Assert.Equal(4f, Vector3.Distance(guard.transform.position, move.Target), 2);
+	}
+
+	[Fact]
 	public void TauntsFireByTheirChanceAndNeverCutAPlayingClip() {
 		World.Start(1);
 		World.Quiet();
@@ -128,19 +148,21 @@ public class GuardTests {
 
 	[Fact]
 	public void TheBoringTauntNeedsTenSecondsWithoutAction() {
-		foreach (bool hit in new[] { false, true }) {
+		foreach (bool kill in new[] { false, true }) {
 			World.Start(1);
 			World.Quiet();
 			Audio_TauntManager taunts = Audio_TauntManager.Instance;
 			taunts.BoringTauntChance = 100;
-			taunts.PlayerHitTauntChance = -1;
+			taunts.EnemyKilledTauntChance = -1;
 			World.Run(5f);
-			if (hit) World.Find<PlayerHealth>("Player").AdjustCurrentHealth(-50);
+			if (kill) World.Guard("Guard1").HealthScript.AdjustCurrentHealth(-1000);
 			World.Run(4.8f);
 			Assert.False(taunts.audio.isPlaying);
 			World.Run(0.3f);
-			Assert.Equal(!hit, taunts.audio.isPlaying);
+			Assert.Equal(!kill, taunts.audio.isPlaying);
 		}
+		World.Run(10f);
+		Assert.True(Audio_TauntManager.Instance.audio.isPlaying);
 	}
 
 	[Fact]

@@ -31,15 +31,31 @@ public class LeaderboardTests {
 		MainMenu_Leaderboard.ReportScore(1234, "grp.GG2_Best_Score");
 		MainMenu_Leaderboard.ReportAchievement(55, "grp.Shots_2");
 		Assert.Equal(55, LocalSocialPlatform.ProgressOf("grp.Shots_2"));
-		PlayerPrefs.SetInt("grp.Kills_2", 40);
-
-		World.Restart(0);
-		Assert.Equal("grp.GG2_Best_Score", MainMenu_Leaderboard_Controller.Instance.Leaderboard.id);
-		Assert.Equal(40, LocalSocialPlatform.ProgressOf("grp.Kills_2"));
+		World.Run(5.1f);
 		Assert.Equal("Your Score", World.Find<GUIText>("Row1Name").text);
 		Assert.Equal("1234", World.Find<GUIText>("Row1Score").text);
 		Assert.True(World.Find<GUIText>("Row1Name").enabled);
 		Assert.False(World.Find<GUIText>("LeaderboardError").enabled);
+
+		PlayerPrefs.SetInt("grp.Kills_2", 40);
+		World.Restart(0);
+		Assert.Equal("grp.GG2_Best_Score", MainMenu_Leaderboard_Controller.Instance.Leaderboard.id);
+		Assert.Equal(40, LocalSocialPlatform.ProgressOf("grp.Kills_2"));
+	}
+
+	[Fact]
+	public void TheRowsStayWithinTheLoadedScores() {
+		World.Start(0);
+		MainMenu_Leaderboard_Controller view = MainMenu_Leaderboard_Controller.Instance;
+		foreach (int[] countAndRank in new[] { new[] { 4, 4 }, new[] { 5, 2 } }) {
+			Score[] scores = new Score[countAndRank[0]];
+			for (int i = 0; i < scores.Length; i++) scores[i] = new Score { userID = "user" + i, value = 100 - i, rank = i + 1 };
+			int rank = countAndRank[1];
+			view.Leaderboard = new Board { scores = scores, localUserScore = scores[rank - 1] };
+			view.PopulateLeaderboard();
+			Assert.Equal("100", World.Find<GUIText>("Row1Score").text);
+			Assert.Equal((101 - rank).ToString(), World.Find<GUIText>("Row" + rank + "Score").text);
+		}
 	}
 
 	[Fact]

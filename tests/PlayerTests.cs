@@ -83,8 +83,10 @@ public class PlayerTests {
 		Assert.Equal(0, health.curHealth);
 		Assert.Equal(GameState.Play, PlayerManager.State);
 		health.ReviveScript = World.Find<HUD_RevivePlayer>("ReviveMenu");
+		health.Ragdoll = null;
 		health.AdjustCurrentHealth(-1);
 		Assert.Equal(GameState.GameOver, PlayerManager.State);
+		Assert.True(World.Find<Camera>("DeathCamera").enabled);
 		Assert.NotNull(World.Find("RevivePanel"));
 		World.Run(6f);
 		Assert.Null(World.Find("GameOverPanel"));

@@ -110,4 +110,17 @@ public class StoreTests {
 		Assert.Equal(0, PlayerPrefs.GetInt("Weapon_Rifle_upgrade_level"));
 		DeleteStatsYOLO.WillClearStats = false;
 	}
+
+	[Fact]
+	public void AnUnlockedSlotAndCompletedGoalsAreSavedWhenTheAppGoesToTheBackground() {
+		World.Start(0);
+		World.Tap("StoreButton");
+		World.Find<MainMenu_WeaponSlot>("Slot1").OnUnlock();
+		World.Key(KeyCode.G);
+		EngineHost.Pause(true);
+		// The app is killed in the background: what was not saved is gone.
+		PlayerPrefs.FilePath = PlayerPrefs.FilePath;
+		Assert.Equal(1, PlayerPrefs.GetInt("weapon_slot_1_unlocked"));
+		Assert.Equal(1, PlayerPrefs.GetInt("DailyGoalsCompleted0"));
+	}
 }
