@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [AddComponentMenu("-.- SCRIPTS -.-/Sound/PlayerTauntManager")]
