@@ -9,7 +9,7 @@ public class DailyGoalManager : MonoBehaviour
 	/// <summary>
 	/// Other scripts reach the manager through this static; the last instance to wake replaces it.
 	/// </summary>
-	public static DailyGoalManager Insatnce;
+	public static DailyGoalManager Instance;
 
 	public IDailyGoal[] Goals;
 
@@ -25,7 +25,7 @@ public class DailyGoalManager : MonoBehaviour
 
 	private void Awake()
 	{
-		DailyGoalManager.Insatnce = this;
+		DailyGoalManager.Instance = this;
 		// Requires an object tagged Player with a PlayerManager, and the rank must be loaded
 		// before LoadGoals builds goals with it.
 		this._playerManager = GameObject.FindWithTag("Player").GetComponent<PlayerManager>();

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 public class DailyGoalTests {
-	private static IDailyGoal[] Goals { get { return DailyGoalManager.Insatnce.Goals; } }
+	private static IDailyGoal[] Goals { get { return DailyGoalManager.Instance.Goals; } }
 
 	private static void ClearStats() {
 		World.Start(0);
@@ -51,12 +51,12 @@ public class DailyGoalTests {
 		Assert.False(Goals[1].Completed);
 
 		IDailyGoal second = Goals[1];
-		DailyGoalManager.Insatnce.SetRandomGoal(1);
+		DailyGoalManager.Instance.SetRandomGoal(1);
 		Assert.Same(second, Goals[1]);
 		for (int i = 0; i < 20; i++) {
 			int[] others = { Goals[1].ID, Goals[2].ID };
 			Goals[0].Completed = true;
-			DailyGoalManager.Insatnce.SetRandomGoal(0);
+			DailyGoalManager.Instance.SetRandomGoal(0);
 			Assert.DoesNotContain(Goals[0].ID, others);
 			Assert.False(Goals[0].Completed);
 			Assert.Equal(Goals[0].ID, PlayerPrefs.GetInt("DailyGoalID0"));
