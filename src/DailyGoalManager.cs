@@ -39,17 +39,13 @@ public class DailyGoalManager : MonoBehaviour
 
 	private void Start()
 	{
-		using (IEnumerator<IDailyGoal> enumerator = ((IEnumerable<IDailyGoal>)this.Goals).GetEnumerator())
+		foreach (IDailyGoal item in this.Goals)
 		{
-			while (enumerator.MoveNext())
+			// Completed goals keep their saved state, and every other goal starts from zero
+			// each round.
+			if (!item.Completed)
 			{
-				IDailyGoal item = enumerator.Current;
-				// Completed goals keep their saved state, and every other goal starts from zero
-				// each round.
-				if (!item.Completed)
-				{
-					item.Reset();
-				}
+				item.Reset();
 			}
 		}
 	}
@@ -143,27 +139,15 @@ public class DailyGoalManager : MonoBehaviour
 	public void SetRandomGoal(int goalID)
 	{
 		this.AddAllGoals();
-		using (IEnumerator<IDailyGoal> enumerator = ((IEnumerable<IDailyGoal>)this.Goals).GetEnumerator())
+		foreach (IDailyGoal current in this.Goals)
 		{
-			while (enumerator.MoveNext())
+			// Goals already on the board are taken out of the pool, so a replacement cannot
+			// duplicate one.
+			IDailyGoal dailyGoal = this.AllGoals.Find((IDailyGoal e) => e.ID == current.ID);
+			if (dailyGoal != null)
 			{
-				IDailyGoal current = enumerator.Current;
-				// Goals already on the board are taken out of the pool, so a replacement cannot
-				// duplicate one.
-				IDailyGoal dailyGoal = this.AllGoals.Find((IDailyGoal e) => e.ID == current.ID);
-				if (dailyGoal != null)
-				{
-					Debug.Log(string.Concat(new object[]
-					{
-						"removing goalID: ",
-						dailyGoal.ID,
-						"; all goals count: ",
-						this.AllGoals.Count,
-						"; t: ",
-						Time.time
-					}));
-					this.AllGoals.Remove(dailyGoal);
-				}
+				Debug.Log("removing goalID: " + dailyGoal.ID + "; all goals count: " + this.AllGoals.Count + "; t: " + Time.time);
+				this.AllGoals.Remove(dailyGoal);
 			}
 		}
 		// Only a slot whose goal is completed gets rerolled; goalID must be 0 to 2.
@@ -181,12 +165,12 @@ public class DailyGoalManager : MonoBehaviour
 
 	private void LoadGoals()
 	{
-		int[] array = new int[3];
-		for (int i = 0; i < array.Length; i++)
+		int[] savedIDs = new int[this.Goals.Length];
+		for (int i = 0; i < savedIDs.Length; i++)
 		{
 			if (PlayerPrefs.HasKey("DailyGoalID" + i.ToString()))
 			{
-				array[i] = PlayerPrefs.GetInt("DailyGoalID" + i.ToString());
+				savedIDs[i] = PlayerPrefs.GetInt("DailyGoalID" + i.ToString());
 			}
 			else
 			{
@@ -198,16 +182,12 @@ public class DailyGoalManager : MonoBehaviour
 		this.AddAllGoals();
 		for (int j = 0; j < this.Goals.Length; j++)
 		{
-			using (List<IDailyGoal>.Enumerator enumerator = this.AllGoals.GetEnumerator())
+			foreach (IDailyGoal dailyGoal in this.AllGoals)
 			{
-				while (enumerator.MoveNext())
+				// A saved ID that matches no goal leaves its slot null.
+				if (dailyGoal.ID == savedIDs[j])
 				{
-					IDailyGoal dailyGoal = enumerator.Current;
-					// A saved ID that matches no goal leaves its slot null.
-					if (dailyGoal.ID == array[j])
-					{
-						this.Goals[j] = dailyGoal;
-					}
+					this.Goals[j] = dailyGoal;
 				}
 			}
 		}
@@ -233,14 +213,14 @@ public class DailyGoalManager : MonoBehaviour
 	{
 		for (int i = 0; i < this.Goals.Length; i++)
 		{
-			int @int = PlayerPrefs.GetInt("DailyGoalsCompleted" + i.ToString());
+			int savedStatus = PlayerPrefs.GetInt("DailyGoalsCompleted" + i.ToString());
 			// Values other than 0 or 1 are logged and leave the goal untouched.
-			if (@int == 0)
+			if (savedStatus == 0)
 			{
 				this.Goals[i].Completed = false;
 				this.Goals[i].Progress = 0f;
 			}
-			else if (@int == 1)
+			else if (savedStatus == 1)
 			{
 				this.Goals[i].Completed = true;
 				this.Goals[i].Progress = 1f;
