@@ -46,7 +46,7 @@ public class DailyGoal_ArmorDepleted : IDailyGoal {
 		{
 			// Progress reads as a fraction of the target, while the setter takes a raw count, so
 			// setting 1 at target 5 reads back as 0.2.
-			return this.progress / (float)this.TargetAmount;
+			return this.progress / this.TargetAmount;
 		}
 		set
 		{
@@ -82,14 +82,14 @@ public class DailyGoal_ArmorDepleted : IDailyGoal {
 	{
 		// Completion is detected one Update after progress reaches the target, and progress is
 		// then clamped to it.
-		if (this.progress >= (float)this.TargetAmount)
+		if (this.progress >= this.TargetAmount)
 		{
-			this.progress = (float)this.TargetAmount;
+			this.progress = this.TargetAmount;
 			this.completed = true;
 		}
 		else
 		{
-			this.progress = (float)LevelStats.ArmorDepletedCounter;
+			this.progress = LevelStats.ArmorDepletedCounter;
 		}
 	}
 

@@ -45,7 +45,7 @@ public class DailyGoal_Barrels : IDailyGoal {
 		get
 		{
 			// This returns a fraction, while the setter takes a raw barrel count.
-			return this.progress / (float)this.TargetAmount;
+			return this.progress / this.TargetAmount;
 		}
 		set
 		{
@@ -80,14 +80,14 @@ public class DailyGoal_Barrels : IDailyGoal {
 	public void Update()
 	{
 		// Completion is noticed on the Update after the count first reaches the target.
-		if (this.progress >= (float)this.TargetAmount)
+		if (this.progress >= this.TargetAmount)
 		{
-			this.progress = (float)this.TargetAmount;
+			this.progress = this.TargetAmount;
 			this.completed = true;
 		}
 		else
 		{
-			this.progress = (float)LevelStats.BarrelsDestroyed;
+			this.progress = LevelStats.BarrelsDestroyed;
 		}
 	}
 

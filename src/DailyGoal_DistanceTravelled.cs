@@ -45,7 +45,7 @@ public class DailyGoal_DistanceTravelled : IDailyGoal {
 		get
 		{
 			// This returns a fraction, while the setter takes raw distance.
-			return this.progress / (float)this.TargetAmount;
+			return this.progress / this.TargetAmount;
 		}
 		set
 		{
@@ -79,14 +79,14 @@ public class DailyGoal_DistanceTravelled : IDailyGoal {
 
 	public void Update()
 	{
-		if (this.progress >= (float)this.TargetAmount)
+		if (this.progress >= this.TargetAmount)
 		{
-			this.progress = (float)this.TargetAmount;
+			this.progress = this.TargetAmount;
 			this.completed = true;
 		}
 		else
 		{
-			// Distance is a float and is copied without a cast; completion lags one Update.
+			// Completion lags one Update behind the distance reaching the target.
 			this.progress = LevelStats.DistanceTravelled;
 		}
 	}

@@ -45,7 +45,7 @@ public class DailyGoal_HandbagKills : IDailyGoal {
 		get
 		{
 			// This returns a fraction, while the setter stores a raw count.
-			return this.progress / (float)this.TargetAmount;
+			return this.progress / this.TargetAmount;
 		}
 		set
 		{
@@ -80,14 +80,14 @@ public class DailyGoal_HandbagKills : IDailyGoal {
 	public void Update()
 	{
 		// Completion lags one Update behind the count reaching the target.
-		if (this.progress >= (float)this.TargetAmount)
+		if (this.progress >= this.TargetAmount)
 		{
-			this.progress = (float)this.TargetAmount;
+			this.progress = this.TargetAmount;
 			this.completed = true;
 		}
 		else
 		{
-			this.progress = (float)LevelStats.EnemiesKilledWithHandbag;
+			this.progress = LevelStats.EnemiesKilledWithHandbag;
 		}
 	}
 

@@ -47,7 +47,7 @@ public class DailyGoal_KillsInMinute : IDailyGoal {
 	{
 		get
 		{
-			return this.progress / (float)this.TargetAmount;
+			return this.progress / this.TargetAmount;
 		}
 		set
 		{
@@ -81,9 +81,9 @@ public class DailyGoal_KillsInMinute : IDailyGoal {
 
 	public void Update()
 	{
-		if (this.progress >= (float)this.TargetAmount)
+		if (this.progress >= this.TargetAmount)
 		{
-			this.progress = (float)this.TargetAmount;
+			this.progress = this.TargetAmount;
 			this.completed = true;
 		}
 		else
@@ -96,7 +96,7 @@ public class DailyGoal_KillsInMinute : IDailyGoal {
 				{
 					this.firstKillTime = LevelStats.GameTime;
 				}
-				this.progress = (float)(LevelStats.EnemiesKilled - this.lastKills);
+				this.progress = LevelStats.EnemiesKilled - this.lastKills;
 				this.timeSinceLastKill = LevelStats.GameTime;
 			}
 			// After 60 seconds from the window's first kill, progress clears and the count is

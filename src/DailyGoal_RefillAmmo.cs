@@ -24,7 +24,7 @@ public class DailyGoal_RefillAmmo : IDailyGoal {
 
 	public DailyGoal_RefillAmmo(int playerLevel)
 	{
-		this.TargetAmount += (float)(this.addAmountPerLevel * playerLevel);
+		this.TargetAmount += this.addAmountPerLevel * playerLevel;
 		this.reward += this.addRewardPerLevel * playerLevel;
 		this.description = string.Format(this.description, this.TargetAmount);
 	}

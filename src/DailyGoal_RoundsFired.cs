@@ -45,7 +45,7 @@ public class DailyGoal_RoundsFired : IDailyGoal {
 		get
 		{
 			// This returns a fraction, while the setter stores a raw count.
-			return this.progress / (float)this.TargetAmount;
+			return this.progress / this.TargetAmount;
 		}
 		set
 		{
@@ -79,15 +79,15 @@ public class DailyGoal_RoundsFired : IDailyGoal {
 
 	public void Update()
 	{
-		if (this.progress >= (float)this.TargetAmount)
+		if (this.progress >= this.TargetAmount)
 		{
 			// Completion is noticed on the Update after the rounds reach the target.
-			this.progress = (float)this.TargetAmount;
+			this.progress = this.TargetAmount;
 			this.completed = true;
 		}
 		else
 		{
-			this.progress = (float)LevelStats.RoundsShot;
+			this.progress = LevelStats.RoundsShot;
 		}
 	}
 

@@ -45,7 +45,7 @@ public class DailyGoal_SurviveWithoutKills : IDailyGoal {
 	{
 		get
 		{
-			return this.progress / (float)this.TargetAmount;
+			return this.progress / this.TargetAmount;
 		}
 		set
 		{
@@ -82,9 +82,9 @@ public class DailyGoal_SurviveWithoutKills : IDailyGoal {
 	/// </summary>
 	public void Update()
 	{
-		if (this.progress >= (float)this.TargetAmount)
+		if (this.progress >= this.TargetAmount)
 		{
-			this.progress = (float)this.TargetAmount;
+			this.progress = this.TargetAmount;
 			this.completed = true;
 		}
 		else if (LevelStats.EnemiesKilled == this.lastKills)

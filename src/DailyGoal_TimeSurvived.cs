@@ -26,7 +26,7 @@ public class DailyGoal_TimeSurvived : IDailyGoal {
 
 	public DailyGoal_TimeSurvived(int playerLevel)
 	{
-		this.TargetAmount += this.addAmountPerLevel * (float)playerLevel;
+		this.TargetAmount += this.addAmountPerLevel * playerLevel;
 		this.reward += this.addRewardPerLevel * playerLevel;
 		this.description = string.Format(this.description, this.TargetAmount);
 	}
