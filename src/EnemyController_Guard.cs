@@ -142,7 +142,7 @@ public class EnemyController_Guard: EnemyController
 	/// Maps the DefaultState setting to an entry method; any value other than Follow, Wander or
 	/// Move spawns again.
 	/// </summary>
-	private FState SetDefaultState()
+	private FState GetDefaultState()
 	{
 		if (DefaultState == EnemyState.Follow)
 			return EnterState_FollowPlayer;
@@ -158,9 +158,9 @@ public class EnemyController_Guard: EnemyController
 	/// Matches the FState signature so it can be passed as the next state; on the following frame
 	/// it switches to the default entry method.
 	/// </summary>
-	private void GetDefaultState()
+	private void SetDefaultState()
 	{
-		stateMethod = SetDefaultState();
+		stateMethod = GetDefaultState();
 	}
 	
 	#region Wander
@@ -485,7 +485,7 @@ public class EnemyController_Guard: EnemyController
 
 		// The spawn walk ends within 1 unit of the spawner's MoveTarget.
 		if (Vector3.Distance(Agent.transform.position, activeSpawner.MoveTarget.position) < 1f){
-			ExitState_Spawn(GetDefaultState);
+			ExitState_Spawn(SetDefaultState);
 		}
 	}
 	
