@@ -510,7 +510,7 @@ public class EnemyController_Guard: EnemyController
 		if (shootingConeUpdateTimer <= 0f)
 		{
 			shootingConeUpdateTimer = shootingConeUpdateRate;
-			if (Physics.Linecast(_myTransform.position, playerManager.transform.position, (LayerMask)shootingConeMask))
+			if (Physics.Linecast(_myTransform.position, playerManager.transform.position, shootingConeMask))
 				return true;
 		}
 		shootingConeUpdateTimer -= Time.deltaTime;
@@ -523,15 +523,15 @@ public class EnemyController_Guard: EnemyController
 	/// </summary>
 	private void MoveToFirePosition()
 	{
-		Ray forwardRay = new Ray(_myTransform.position, _myTransform.right);
-		Ray behindRay = new Ray(_myTransform.position, -_myTransform.right);
-		RaycastHit hit1, hit2;
+		Ray rightRay = new Ray(_myTransform.position, _myTransform.right);
+		Ray leftRay = new Ray(_myTransform.position, -_myTransform.right);
+		RaycastHit rightHit, leftHit;
 		
-		if (!Physics.Raycast(forwardRay, out hit1, 4f))
+		if (!Physics.Raycast(rightRay, out rightHit, 4f))
 		{
 			moveScript.Target = _myTransform.position + _myTransform.right * 4f;
 		}
-		else if (!Physics.Raycast(behindRay, out hit2, 4f))
+		else if (!Physics.Raycast(leftRay, out leftHit, 4f))
 		{
 			moveScript.Target = _myTransform.position - _myTransform.right * 4f;
 		}
