@@ -293,15 +293,15 @@ public class CameraTest : MonoBehaviour {
 	{
 		if (TargetingScript.TargetTransform != null)
 		{
-			Vector3 target_relativePos = TargetingScript.TargetTransform.position;
+			Vector3 targetPosition = TargetingScript.TargetTransform.position;
 			
-			if (camTransform.InverseTransformPoint(target_relativePos).x < 0.0f) // pan right
+			if (camTransform.InverseTransformPoint(targetPosition).x < 0.0f) // pan right
 			{
-				x -= Vector3.Angle(target.forward, target_relativePos - target.position) + _targetDistance;
+				x -= Vector3.Angle(target.forward, targetPosition - target.position) + _targetDistance;
 			}
-			else if(camTransform.InverseTransformPoint(target_relativePos).x > 0.0f) // pan left
+			else if(camTransform.InverseTransformPoint(targetPosition).x > 0.0f) // pan left
 			{
-				x += Vector3.Angle(target.forward, target_relativePos - target.position) - _targetDistance;
+				x += Vector3.Angle(target.forward, targetPosition - target.position) - _targetDistance;
 			}
 				
 			y = 0.0f;

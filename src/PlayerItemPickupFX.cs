@@ -45,7 +45,7 @@ public class PlayerItemPickupFX : MonoBehaviour {
 		}
 	}
 	
-	private void OnPickup(float i)
+	private void OnPickup(float amount)
 	{
 		PickupRing.SetActiveRecursively(true);
 		
